@@ -1,0 +1,10 @@
+/*
+ * Spacing modes passed to GetPointsOnLine, which only produces points for CONSTANT.
+ */
+namespace AlmeNo.Classes;
+
+public enum SpacingType
+{
+    CONSTANT,
+    SPEED,
+}
