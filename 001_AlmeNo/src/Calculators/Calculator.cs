@@ -57,4 +57,19 @@ public static partial class Calculator
                 break;
         }
     }
+
+    private static PointF[] CalculatePoints(int pointCount, Point point, Point lastPoint)
+    {
+        // The first point lies on lastPoint and each next one 1/pointCount further toward point,
+        // which itself starts the next segment.
+        PointF[] pointsOut = new PointF[pointCount];
+        for (int i = 0; i < pointCount; i++)
+        {
+            pointsOut[i] = new PointF(
+                lastPoint.X + (float)(point.X - lastPoint.X) * i / pointCount,
+                lastPoint.Y + (float)(point.Y - lastPoint.Y) * i / pointCount);
+        }
+
+        return pointsOut;
+    }
 }
