@@ -274,7 +274,7 @@ namespace AlmeNo.Calculators
           {
             if (i == 0)
             {
-              helpSquareArray[j, i] = 6 * listOfPoints[1].X - listOfPoints[0].X;
+              helpSquareArray[j, i] = 6 * listOfPoints[1].X - listOfPoints[0].X - (numberOfControlPoints == 1 ? listOfPoints[2].X : 0);
             }
             else if (i == numberOfControlPoints - 1)
             {
@@ -290,7 +290,7 @@ namespace AlmeNo.Calculators
           {
             if (i == 0)
             {
-              helpSquareArray[j, i] = 6 * listOfPoints[1].Y - listOfPoints[0].Y;
+              helpSquareArray[j, i] = 6 * listOfPoints[1].Y - listOfPoints[0].Y - (numberOfControlPoints == 1 ? listOfPoints[2].Y : 0);
             }
             else if (i == numberOfControlPoints - 1)
             {
