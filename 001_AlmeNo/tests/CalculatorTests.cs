@@ -19,6 +19,8 @@ public class CalculatorTests
     {
         Assert.Equal("(0,0) (6,8) (12,16) (18,24) (24,32) (30,40) (30,30) (30,20) (30,10)",
             Run(10, new Point(0, 0), new Point(30, 40), new Point(30, 0)));
+        // Each segment drops its remainder, so fewer points come out than the total length allows.
+        Assert.Equal("(0,0) (15,0)", Run(10, new Point(0, 0), new Point(15, 0), new Point(30, 0)));
     }
 
     [Fact]

@@ -1,8 +1,8 @@
 /*
  * Turns a polyline of integer points into points spread along it at a given spacing. In CONSTANT
  * mode it measures every segment to size an output buffer from the total length. It then fills
- * that buffer segment by segment with points from CalculatePoints and yields them as integer
- * points. SPEED has no case, so it yields an empty sequence.
+ * that buffer segment by segment with points from CalculatePoints and yields the filled part as
+ * integer points. SPEED has no case, so it yields an empty sequence.
  */
 using System.ComponentModel;
 using System.Drawing;
@@ -48,7 +48,7 @@ public static partial class Calculator
                     }
                 }
 
-                foreach (PointF pointOut in pointsOut)
+                foreach (PointF pointOut in pointsOut.Take(countOut))
                 {
                     // Casting truncates toward zero, so (2.7, -1.4) becomes (2, -1).
                     yield return new Point((int)pointOut.X, (int)pointOut.Y);
