@@ -1,5 +1,5 @@
 /*
- * Declares a Windows Forms window base class whose Dispose override does nothing.
+ * Declares a Windows Forms window base class whose Dispose override hands on to the base Form.
  */
 namespace AlmeNo;
 
@@ -7,5 +7,6 @@ public class Form : System.Windows.Forms.Form
 {
     protected override void Dispose(bool disposing)
     {
+        base.Dispose(disposing);
     }
 }
