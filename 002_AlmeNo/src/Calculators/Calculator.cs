@@ -130,12 +130,14 @@ namespace AlmeNo.Calculators
           // The flatness of 0.1 bounds how far the pieces may deviate from the curve; the matrix
           // also shifts every point down by one unit.
           path.Flatten(graphicsMatrix, 0.1f);
+          graphicsMatrix.Dispose();
 
           var points = new BindingList<Point>();
           foreach (var point in path.PathPoints)
           {
             points.Add(Point.Round(point));
           }
+          path.Dispose();
 
           return GetPointsOnLine(points, spacing, spacingType);
         case SpacingType.SPEED:
