@@ -6,7 +6,6 @@
  */
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using AlmeNo.Classes;
 
 namespace AlmeNo.Calculators;
