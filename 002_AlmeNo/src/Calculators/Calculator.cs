@@ -124,7 +124,7 @@ namespace AlmeNo.Calculators
           // Constant spacing on a curve is done by flattening it to short straight pieces and
           // walking them as a polyline.
           var path = new System.Drawing.Drawing2D.GraphicsPath();
-          path.AddBeziers(bezierPoints.ToArray());
+          path.AddBeziers(bezierPoints);
           var graphicsMatrix = new System.Drawing.Drawing2D.Matrix();
           graphicsMatrix.Translate(0, 1);
           // The flatness of 0.1 bounds how far the pieces may deviate from the curve; the matrix
